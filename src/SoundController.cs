@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Lives across scene loads and counts down to the next interstitial.
+/// </summary>
+public class SoundController : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () 
+	{
+		DontDestroyOnLoad(this.gameObject);
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+		if (!GameManager.Instance.IsAdReady)
+		{
+			// The timer only runs while no ad is ready.
+			GameManager.Instance.TimeObject -=Time.deltaTime;
+			if(GameManager.Instance.TimeObject <= 0)
+			{
+				// Reset to 60 seconds; the flag is set before the request, so it is made only once
+				// per cycle.
+				GameManager.Instance.TimeObject = 60;
+				if(!GameManager.Instance.IsAdReady)
+				{
+					GameManager.Instance.IsAdReady = true;
+					AdsHandler.Instance.InitializeAdmobInterstitial();
+				}
+				
+			}
+			
+		}	
+	}
+}
