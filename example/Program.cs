@@ -72,11 +72,11 @@ public static class Program {
 	public static void Run (string line) {
 		string[] words = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		string command = words.Length == 0 ? "" : words [0] + " " + words.Length;
-		GameObject target = words.Length > 1 ? GameObject.Find (words [1]) : null;
 		int number;
 		double seconds;
 		switch (command) {
 		case "tap 2":
+			GameObject target = GameObject.Find (words [1]);
 			if (target == null) {
 				Out.WriteLine ("no object " + words [1]);
 				return;
