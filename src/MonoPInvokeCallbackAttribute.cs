@@ -62,7 +62,7 @@ void Update (){
 
 
 // Escape is also the Android back key.
-if (Input.GetKey(KeyCode.Escape)) 
+if (Input.GetKeyDown(KeyCode.Escape)) 
 
 Application.Quit();
 

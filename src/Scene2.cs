@@ -122,9 +122,8 @@ public class Scene2 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        // GetKey is true on every frame the key is held, so LoadLevel can be called more than once
-        // before the scene changes.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the key goes down, so a held key steps back once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.LoadLevel(Application.loadedLevel - 1);
         }

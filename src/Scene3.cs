@@ -74,9 +74,8 @@ Application.LoadLevel(Application.loadedLevel+1);
 
 
 	void Update (){
-			// Returns to the previous scene by build index; GetKey is true on every frame the key
-			// is held, not just the first press.
-			if (Input.GetKey(KeyCode.Escape))
+			// Returns to the previous scene by build index, once per press.
+			if (Input.GetKeyDown(KeyCode.Escape))
 			
 			Application.LoadLevel(Application.loadedLevel-1);
 			

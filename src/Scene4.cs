@@ -175,9 +175,9 @@ public class Scene4 : MonoBehaviour {
 
 	void Update()
 	{
-		// GetKey is true on every frame the key is held, so holding Escape can step back more than
-		// one scene.
-		if (Input.GetKey (KeyCode.Escape))
+		// GetKeyDown is true only in the frame the key goes down, so holding Escape steps back one
+		// scene.
+		if (Input.GetKeyDown (KeyCode.Escape))
 			Application.LoadLevel (Application.loadedLevel - 1);
 	}
 

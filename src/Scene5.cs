@@ -51,7 +51,7 @@ public class Scene5 : MonoBehaviour {
 	
 	void Update()
 	{
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 			Application.LoadLevel (Application.loadedLevel - 1);
 	}
 

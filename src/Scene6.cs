@@ -120,7 +120,7 @@ public class Scene6 : MonoBehaviour {
 
 	void Update()
 	{
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 			Application.LoadLevel (Application.loadedLevel - 1);
 	}
 }

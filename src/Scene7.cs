@@ -93,9 +93,9 @@ public class Scene7 : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // While Escape is held, this loads the previous scene in build order.
+            // When Escape is pressed, this loads the previous scene in build order.
             Application.LoadLevel(Application.loadedLevel - 1);
         }
     }

@@ -204,7 +204,8 @@ namespace UnityEngine {
 	public static class Input {
 		public static Vector3 mousePosition;
 
-		public static bool GetKey (KeyCode key) {
+		/// <summary>True only in the frame the key went down.</summary>
+		public static bool GetKeyDown (KeyCode key) {
 			return Player.keys.Contains (key);
 		}
 	}
@@ -312,11 +313,13 @@ namespace UnityEngine {
 			return !behaviour.destroyed && behaviour.gameObject.activeSelf;
 		}
 
-		/// <summary>Holds the key down for one frame.</summary>
-		public static void Key (KeyCode key, float seconds) {
+		/// <summary>Presses the key and holds it down for that many frames.</summary>
+		public static void Key (KeyCode key, float seconds, int frames = 1) {
 			keys.Add (key);
 			Frame (seconds);
 			keys.Remove (key);
+			for (int frame = 1; frame < frames; frame++)
+				Frame (seconds);
 		}
 
 		public static void MouseDown (GameObject target) {

@@ -235,12 +235,19 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void EscapeStepsBackOneLevelAndQuitsTheMenu () {
+	public void EscapeStepsBackOneLevelEvenHeldAndQuitsTheMenu () {
 		for (int level = 1; level <= 6; level++) {
 			Reach (level);
 			Play ("key escape");
 			Assert.Equal (level - 1, Application.loadedLevel);
 		}
+		Program.Start ();
+		for (int level = 1; level <= 6; level++) {
+			Reach (level);
+			Player.Key (KeyCode.Escape, 1f / 60f, 3);
+			Assert.Equal (level - 1, Application.loadedLevel);
+		}
+		Assert.False (Application.quitRequested);
 		Program.Start ();
 		Play ("key escape");
 		Assert.True (Application.quitRequested);
