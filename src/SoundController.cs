@@ -4,10 +4,19 @@ using UnityEngine;
 /// Lives across scene loads and counts down to the next interstitial.
 /// </summary>
 public class SoundController : MonoBehaviour {
+
+	static SoundController instance;
 	
 	// Use this for initialization
 	void Start () 
 	{
+		// The menu loaded again brings its own copy; only the first one is kept.
+		if (instance != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad(this.gameObject);
 	}
 

@@ -17,13 +17,30 @@ namespace UnityEngine {
 		public static void Destroy (Object obj) {
 			obj.destroyed = true;
 			GameObject gameObject = obj as GameObject;
-			if (gameObject == null) {
+			if (ReferenceEquals (gameObject, null)) {
 				((Component)obj).gameObject.components.Remove ((Component)obj);
 				return;
 			}
 			Player.objects.Remove (gameObject);
 			foreach (Component component in gameObject.components)
 				component.destroyed = true;
+		}
+
+		/// <summary>As in Unity, a destroyed object equals null.</summary>
+		public static bool operator == (Object a, Object b) {
+			return ReferenceEquals (a, b) || (ReferenceEquals (a, null) || a.destroyed) && (ReferenceEquals (b, null) || b.destroyed);
+		}
+
+		public static bool operator != (Object a, Object b) {
+			return !(a == b);
+		}
+
+		public override bool Equals (object other) {
+			return base.Equals (other);
+		}
+
+		public override int GetHashCode () {
+			return base.GetHashCode ();
 		}
 
 		public static void DontDestroyOnLoad (Object obj) {
