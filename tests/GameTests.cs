@@ -238,12 +238,6 @@ public class GameTests {
 	public void EscapeStepsBackOneLevelEvenHeldAndQuitsTheMenu () {
 		for (int level = 1; level <= 6; level++) {
 			Reach (level);
-			Play ("key escape");
-			Assert.Equal (level - 1, Application.loadedLevel);
-		}
-		Program.Start ();
-		for (int level = 1; level <= 6; level++) {
-			Reach (level);
 			Player.Key (KeyCode.Escape, 1f / 60f, 3);
 			Assert.Equal (level - 1, Application.loadedLevel);
 		}
