@@ -30,6 +30,6 @@ public class GameManager{
 
     public int GlassSelect = 7;
 
-    public float TimeObject = 60f;
+    public float AdTimer = 60f;
 
 }

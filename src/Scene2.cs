@@ -108,7 +108,7 @@ public class Scene2 : MonoBehaviour
         AdsHandler.Instance.ShowAdmobInterstitial();
 
         // Gives the next level a fresh 60 second timer.
-        GameManager.Instance.TimeObject = 60f;
+        GameManager.Instance.AdTimer = 60f;
         // The one second wait gives the interstitial time to show before the level loads.
         this.StartCoroutine("next");
     }

@@ -26,12 +26,12 @@ public class SoundController : MonoBehaviour {
 		if (!GameManager.Instance.IsAdReady)
 		{
 			// The timer only runs while no ad is ready.
-			GameManager.Instance.TimeObject -=Time.deltaTime;
-			if(GameManager.Instance.TimeObject <= 0)
+			GameManager.Instance.AdTimer -=Time.deltaTime;
+			if(GameManager.Instance.AdTimer <= 0)
 			{
 				// Reset to 60 seconds; the flag is set before the request, so it is made only once
 				// per cycle.
-				GameManager.Instance.TimeObject = 60;
+				GameManager.Instance.AdTimer = 60;
 				if(!GameManager.Instance.IsAdReady)
 				{
 					GameManager.Instance.IsAdReady = true;

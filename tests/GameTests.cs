@@ -18,7 +18,7 @@ public class GameTests {
 		GameManager.Instance.IsAdReady = false;
 		GameManager.Instance.itemSelect = 9;
 		GameManager.Instance.GlassSelect = 7;
-		GameManager.Instance.TimeObject = 60f;
+		GameManager.Instance.AdTimer = 60f;
 		AdsHandler.Instance.interstitialLoaded = false;
 		Program.Out = output;
 		Program.Start ();
@@ -107,9 +107,9 @@ public class GameTests {
 		At ("Next", 2.21f, -3.33f);
 		Assert.Equal (1, Find ("YeahKids").audio.plays);
 		Assert.True (Find ("StarPart").particleSystem.isPlaying);
-		GameManager.Instance.TimeObject = 20f;
+		GameManager.Instance.AdTimer = 20f;
 		Play ("tap Next");
-		Assert.InRange (GameManager.Instance.TimeObject, 59.9f, 60f);
+		Assert.InRange (GameManager.Instance.AdTimer, 59.9f, 60f);
 		Assert.Equal (0, Printed ("ad shown: AdMob interstitial"));
 		Play ("wait 0.9");
 		Assert.Equal (1, Application.loadedLevel);
