@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 
 public class Scene7 : MonoBehaviour
 {
-    private bool isFilling;
+    private bool isSipping;
     private float x;
     private float y;
     // Use this for initialization
@@ -33,8 +33,8 @@ public class Scene7 : MonoBehaviour
         //assigning glass upgrade
         GameObject.Find("Glass").GetComponent<tk2dSprite>().SetSprite("glass-" + GameManager.Instance.GlassSelect);
 
-        //filling stuff
-        isFilling = false;
+        //sipping stuff
+        isSipping = false;
         // The drink starts at full scale and sipping shrinks it from here.
         x=y = 1f;
 
@@ -64,7 +64,7 @@ public class Scene7 : MonoBehaviour
 
     void ButtonUp()
     {
-        isFilling = true;
+        isSipping = true;
         // Plays the sound only if it is not already playing, so repeated presses don't restart it.
         if (!GameObject.Find("SipSound").audio.isPlaying)
             GameObject.Find("SipSound").audio.Play();
@@ -73,7 +73,7 @@ public class Scene7 : MonoBehaviour
 
     void ButtonDown()
     {
-        isFilling = false;
+        isSipping = false;
         
     }
 
@@ -81,7 +81,7 @@ public class Scene7 : MonoBehaviour
     void Update()
     {
         // Sipping runs between ButtonUp and ButtonDown and stops where it is on release.
-        if (isFilling)
+        if (isSipping)
         {
             // Each frame held shrinks the drink by 0.003 from 1, so it empties after about 334
             // frames. The check stops it at the first step at or below zero.
