@@ -13,8 +13,7 @@ public class ButtonRotation : MonoBehaviour {
 
 		// Turns to the opposite angle first, so the swing covers both sides; with -20 it runs from
 		// 20 to -20.
-		float val = rotationValue * -1;
-		gameObject.transform.Rotate (new Vector3 (0, 0, val));
+		gameObject.transform.Rotate (new Vector3 (0, 0, -rotationValue));
 		iTween.RotateTo(gameObject, iTween.Hash("z", rotationValue, "time", time, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
 
 	}
