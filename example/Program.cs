@@ -11,7 +11,7 @@ using UnityEngine.Advertisements;
 public static class Program {
 
 	public static TextWriter Out = Console.Out;
-	const float Step = 1f / 60f;
+	public const float Step = 1f / 60f;
 	const string Script = "Main Camera";
 	static int urls, requested, shown, chartboosts, unityAds;
 

@@ -238,7 +238,7 @@ public class GameTests {
 	public void EscapeStepsBackOneLevelEvenHeldAndQuitsTheMenu () {
 		for (int level = 1; level <= 6; level++) {
 			Reach (level);
-			Player.Key (KeyCode.Escape, 1f / 60f, 3);
+			Player.Key (KeyCode.Escape, Program.Step, 3);
 			Assert.Equal (level - 1, Application.loadedLevel);
 		}
 		Assert.False (Application.quitRequested);
